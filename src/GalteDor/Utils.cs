@@ -45,6 +45,16 @@ namespace GalteDor
 
         public static async void unzipTools()
         {
+            // The files that lessons share, unpacked once from the app's embedded tools.zip.
+            String personalFolder = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
+            String toolsFolder = Path.Combine(personalFolder, "tools");
+            if (Directory.Exists(toolsFolder))
+                return;
+            using (Stream stream = typeof(Utils).Assembly.GetManifestResourceStream(resourcePrefix + "tools.zip"))
+            {
+                String zipFile = saveStreamAsFile(personalFolder, stream, "tools.zip");
+                UnZipFiles(zipFile, toolsFolder, null, true);
+            }
         }
 
         public static String unzipLesson(String lessonPath) {
