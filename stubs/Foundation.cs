@@ -76,7 +76,7 @@ public class NSUrl : NSObject
 
     public String AbsoluteString => uri.AbsoluteUri;
 
-    internal String FilePath => uri.IsFile ? uri.LocalPath : null;
+    internal String FilePath => uri.LocalPath;
 }
 
 public class NSData : NSObject
