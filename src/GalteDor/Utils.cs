@@ -77,7 +77,16 @@ namespace GalteDor
             String password = generatePassword(fileName);
             FastZip fz = new FastZip();
             fz.Password = password;
-            fz.ExtractZip(lessonPath, folder, null);
+            try
+            {
+                fz.ExtractZip(lessonPath, folder, null);
+            }
+            catch (Exception)
+            {
+                // A failed unpack leaves no folder behind, so the next open unpacks the lesson again.
+                Directory.Delete(folder, true);
+                throw;
+            }
             result = folder;
             return result;
         }
@@ -97,7 +106,7 @@ namespace GalteDor
 
         public static void UnZipFiles(string zipPathAndFile, string outputFolder, string password, bool deleteZipFile = false)
         {
-            ZipInputStream s = new ZipInputStream(File.OpenRead(zipPathAndFile));
+            using ZipInputStream s = new ZipInputStream(File.OpenRead(zipPathAndFile));
             if (password != null && password != string.Empty)
                 s.Password = password;
             ZipEntry theEntry;
@@ -124,7 +133,7 @@ namespace GalteDor
                             var itemDirectory = Path.GetDirectoryName(filePath);
                             if (!Directory.Exists(itemDirectory))
                                 Directory.CreateDirectory(itemDirectory);
-                            FileStream streamWriter = File.Create(filePath);
+                            using FileStream streamWriter = File.Create(filePath);
                             int result;
                             byte[] buffer = new byte[2048];
                             while ((result = s.Read(buffer, 0, buffer.Length)) > 0)

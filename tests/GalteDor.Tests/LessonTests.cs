@@ -44,6 +44,13 @@ public class LessonTests : TempHome
         File.Delete(Path.Combine(folder, "index.html"));
         Assert.Equal(folder, Utils.unzipLesson(lesson));
         Assert.False(File.Exists(Path.Combine(folder, "index.html")));
+
+        // A lesson that fails to unpack (a broken download) is unpacked again once it is whole.
+        String broken = Path.Combine(personal, "user1", "lesson2");
+        File.WriteAllText(broken, "not a zip");
+        Assert.ThrowsAny<Exception>(() => Utils.unzipLesson(broken));
+        makeZip(broken, passwordFor("lesson2"), ("index.html", "whole"));
+        Assert.Equal("whole", File.ReadAllText(Path.Combine(Utils.unzipLesson(broken), "index.html")));
     }
 
     [Fact]
