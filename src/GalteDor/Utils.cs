@@ -60,7 +60,6 @@ namespace GalteDor
         public static String unzipLesson(String lessonPath) {
             unzipTools();
            
-            String result = "";
             String dir = Path.GetDirectoryName(lessonPath);
             String folder = Path.Combine(dir,"_"+new DirectoryInfo(lessonPath).Name);
             try
@@ -87,13 +86,11 @@ namespace GalteDor
                 Directory.Delete(folder, true);
                 throw;
             }
-            result = folder;
-            return result;
+            return folder;
         }
 
         private static String generatePassword(String code)
         {
-            String passwordInternal;
             Guid guid;
             code = Guid.TryParse(code, out guid) ? "MASTER_PASSWORD_PLACEHOLDER" : code;
             string resultName = "PASSWORD_SALT_PLACEHOLDER" + code;
@@ -110,46 +107,38 @@ namespace GalteDor
             if (password != null && password != string.Empty)
                 s.Password = password;
             ZipEntry theEntry;
-            string tmpEntry = String.Empty;
             while ((theEntry = s.GetNextEntry()) != null)
             {
-                string directoryName = outputFolder;
-                string pathToZip = theEntry.Name;
-                string fileName = Path.GetFileName(pathToZip);
-                string filePath;
-                
+                string fileName = Path.GetFileName(theEntry.Name);
+                if (outputFolder != "")
                 {
-                    if (directoryName != "")
-                    {
-                        Directory.CreateDirectory(directoryName);
-                    }
-                    if (fileName != String.Empty)
-                    {
-                        if (theEntry.Name.IndexOf(".ini") < 0)
-                        {// this is not a .ini file
-                            filePath = Path.Combine(directoryName, theEntry.Name);
-                            if (!isInsideFolder(directoryName, filePath))
-                                continue;
-                            var itemDirectory = Path.GetDirectoryName(filePath);
-                            if (!Directory.Exists(itemDirectory))
-                                Directory.CreateDirectory(itemDirectory);
-                            using FileStream streamWriter = File.Create(filePath);
-                            int result;
-                            byte[] buffer = new byte[2048];
-                            while ((result = s.Read(buffer, 0, buffer.Length)) > 0)
-                            {
-                                streamWriter.Write(buffer, 0, result);
-                            }
-                            streamWriter.Close();
-                            streamWriter.Dispose();
+                    Directory.CreateDirectory(outputFolder);
+                }
+                if (fileName != String.Empty)
+                {
+                    if (theEntry.Name.IndexOf(".ini") < 0)
+                    {// this is not a .ini file
+                        string filePath = Path.Combine(outputFolder, theEntry.Name);
+                        if (!isInsideFolder(outputFolder, filePath))
+                            continue;
+                        var itemDirectory = Path.GetDirectoryName(filePath);
+                        if (!Directory.Exists(itemDirectory))
+                            Directory.CreateDirectory(itemDirectory);
+                        using FileStream streamWriter = File.Create(filePath);
+                        int result;
+                        byte[] buffer = new byte[2048];
+                        while ((result = s.Read(buffer, 0, buffer.Length)) > 0)
+                        {
+                            streamWriter.Write(buffer, 0, result);
                         }
+                        streamWriter.Close();
+                        streamWriter.Dispose();
                     }
                 }
             }
 
             s.Close();
             s.Dispose();
-            theEntry = null;
             if (deleteZipFile)
                 File.Delete(zipPathAndFile);
         }
@@ -241,7 +230,6 @@ namespace GalteDor
 
         public static async Task<String> loadFileFromDiskUrl(Microsoft.Maui.Controls.WebView mauiWebView, string url)
         {
-            string resultUrl = "";
             var filePath = url;
             string fileName = Path.GetFileName(filePath);
             NSUrl content = NSUrl.FromFilename(filePath.Replace(fileName, ""));
@@ -274,19 +262,14 @@ namespace GalteDor
 
                 Debug.WriteLine(ex.ToString());
             }
-            resultUrl = filePath;
-            return resultUrl;
+            return filePath;
         }
 
         public static string getUrl(Microsoft.Maui.Controls.WebView mauiWebView)
         {
-            string url = "";
-
             WKWebView webView = mauiWebView.Handler.PlatformView as WKWebView;
 
-            url = webView.Url.AbsoluteString;
-
-            return url;
+            return webView.Url.AbsoluteString;
         }
 
     }
