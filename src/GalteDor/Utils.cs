@@ -175,14 +175,11 @@ namespace GalteDor
             bool result = false;
             try
             {
-                using (var client = new HttpClient())
-                {
-                    var current = Connectivity.NetworkAccess;
+                var current = Connectivity.NetworkAccess;
 
-                    if (current == NetworkAccess.Internet)
-                    {
-                        result = true;
-                    }
+                if (current == NetworkAccess.Internet)
+                {
+                    result = true;
                 }
             }
             catch
