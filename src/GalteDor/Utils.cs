@@ -131,8 +131,6 @@ namespace GalteDor
                         {
                             streamWriter.Write(buffer, 0, result);
                         }
-                        streamWriter.Close();
-                        streamWriter.Dispose();
                     }
                 }
             }
